@@ -1,7 +1,6 @@
 using System;
 using System.Windows;
 using System.Windows.Controls;
-using System.Windows.Ink;
 using System.Windows.Media.Animation;
 using System.Diagnostics;
 using System.Windows.Browser;
@@ -55,9 +54,9 @@ namespace DrariTor.DNNSilverlightModuleCS_Xap
             try
             {
                 string errorMsg = e.ExceptionObject.Message + e.ExceptionObject.StackTrace;
-                // The text goes inside a double-quoted script string. Double quotes and CRLF pairs
+                // The text goes inside a double-quoted script string. Double quotes and line breaks
                 // would end or break that literal, so they become single quotes and the \n escape.
-                errorMsg = errorMsg.Replace('"', '\'').Replace("\r\n", @"\n");
+                errorMsg = errorMsg.Replace('"', '\'').Replace(Environment.NewLine, @"\n");
 
                 System.Windows.Browser.HtmlPage.Window.Eval("throw new Error(\"Unhandled Error in Silverlight 2 Application " + errorMsg + "\");");
             }
