@@ -33,12 +33,7 @@ namespace System.Windows
 
     public class ApplicationUnhandledExceptionEventArgs : EventArgs
     {
-        public ApplicationUnhandledExceptionEventArgs(Exception exception)
-        {
-            ExceptionObject = exception;
-        }
-
-        public Exception ExceptionObject { get; }
+        public Exception ExceptionObject { get; internal set; }
 
         public bool Handled { get; set; }
     }
@@ -52,13 +47,6 @@ namespace System.Windows
     public class Application
     {
         static readonly XNamespace Xaml = "http://schemas.microsoft.com/winfx/2006/xaml";
-
-        public Application()
-        {
-            Current = this;
-        }
-
-        public static Application Current { get; private set; }
 
         public UIElement RootVisual { get; set; }
 
@@ -86,7 +74,7 @@ namespace System.Windows
             }
             catch (Exception exception)
             {
-                var e = new ApplicationUnhandledExceptionEventArgs(exception);
+                var e = new ApplicationUnhandledExceptionEventArgs { ExceptionObject = exception };
                 UnhandledException?.Invoke(this, e);
                 if (!e.Handled)
                     throw;
