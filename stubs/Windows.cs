@@ -108,10 +108,10 @@ namespace System.Windows
                 else if (property?.PropertyType == typeof(string))
                     property.SetValue(element, attribute.Value);
             }
+            PropertyInfo children = type.GetProperty("Children");
             foreach (XElement child in xaml.Elements())
             {
                 string[] name = child.Name.LocalName.Split('.');
-                PropertyInfo children = type.GetProperty("Children");
                 if (name.Length == 2)
                 {
                     // A property element: its children go into that collection.
