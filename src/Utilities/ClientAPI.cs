@@ -26,7 +26,7 @@ namespace DrariTor.DNNSilverlightModuleCS_Xap.Utilities
         {
             if (dict == null)
                 return null;
-            var scriptObject = (ScriptObject)HtmlPage.Window.CreateInstance("Object");
+            var scriptObject = HtmlPage.Window.CreateInstance("Object");
             foreach (var key in dict.Keys)
                 scriptObject.SetProperty(key, dict[key]);
             return scriptObject;
