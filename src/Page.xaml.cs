@@ -59,11 +59,8 @@ namespace DrariTor.DNNSilverlightModuleCS_Xap
             //Build the name value pairs to send to the server control
             Dictionary<string, object> args = new Dictionary<string, object> { { "Name", UserName }, { "Description", "Some Desc" } };
 
-            //get the desktop module control id
-            string controlID = CallbackID;
-
             //Call the method, pass in the args and delegates
-            ClientAPI.InvokeControlMethod(controlID, "Hello", args, _helloServerSuccessDelegate, _controlMethodFailDelegate);
+            ClientAPI.InvokeControlMethod(CallbackID, "Hello", args, _helloServerSuccessDelegate, _controlMethodFailDelegate);
         }
 
         private void btnOnlineStatus_Click(object sender, RoutedEventArgs e)
