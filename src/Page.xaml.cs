@@ -34,7 +34,7 @@ namespace DrariTor.DNNSilverlightModuleCS_Xap
 
         //define the delegates
         ClientAPI.ControlMethodDelegate _helloServerSuccessDelegate = null;
-        ClientAPI.ControlMethodDelegate _onlineStatusSucessDelegate = null;
+        ClientAPI.ControlMethodDelegate _onlineStatusSuccessDelegate = null;
         ClientAPI.ControlMethodDelegate _controlMethodFailDelegate = null;
 
         public Page()
@@ -46,7 +46,7 @@ namespace DrariTor.DNNSilverlightModuleCS_Xap
 
             //define the delegates to the callback methods
             _helloServerSuccessDelegate = new ClientAPI.ControlMethodDelegate(this.helloServerSuccess);
-            _onlineStatusSucessDelegate = new ClientAPI.ControlMethodDelegate(this.onlineStatusSuccess);
+            _onlineStatusSuccessDelegate = new ClientAPI.ControlMethodDelegate(this.onlineStatusSuccess);
             _controlMethodFailDelegate = new ClientAPI.ControlMethodDelegate(this.controlMethodCallbackFail);
         }
 
@@ -68,7 +68,7 @@ namespace DrariTor.DNNSilverlightModuleCS_Xap
             AjaxAnimation.Begin();
 
             //Call the method and pass in the success and fail delegates
-            ClientAPI.InvokeControlMethod(CallbackID, "GetUserInfo", null, _onlineStatusSucessDelegate, _controlMethodFailDelegate);
+            ClientAPI.InvokeControlMethod(CallbackID, "GetUserInfo", null, _onlineStatusSuccessDelegate, _controlMethodFailDelegate);
         }
 
         // This method is our success callback function
@@ -88,12 +88,12 @@ namespace DrariTor.DNNSilverlightModuleCS_Xap
             AjaxAnimation.Stop();
             // Expects a script object with UserID and DisplayName. Any other shape makes the next
             // lines throw.
-            ScriptObject ue = payload as ScriptObject;
-            int userID = int.Parse(ue.GetProperty("UserID").ToString());
+            ScriptObject userInfo = payload as ScriptObject;
+            int userID = int.Parse(userInfo.GetProperty("UserID").ToString());
             // Zero or a negative id means not logged in.
             if (userID > 0)
             {
-                UserName = ue.GetProperty("DisplayName").ToString();
+                UserName = userInfo.GetProperty("DisplayName").ToString();
                 lblMessage.Text = String.Format("Hello {0}, I know who you are!", UserName);
 
                 // If the event was subscribed to, Raise the event. Notify the client!                    
